@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; nothing here stores or reads data.
+/// </summary>
+public class JsonMemory
+{
+}
