@@ -218,7 +218,7 @@ public class CellMgr : NormalSingleton<CellMgr>
                     ChangeCell(list_cell[i]);
                     // Charges before ChangeDefenderRecord raises the count, so the price paid is
                     // the one that was shown.
-                    GoldMgr.Instance.ChangeCoin(GetFastBuyPrice().GetUnm());
+                    GoldMgr.Instance.ChangeCoin(GetFastBuyPrice().GetOpposite());
                     ChangeDefenderRecord(data_fastBuyDefender.lv);
 
                     // Returns after one purchase; reaching the tip below means no cell had Lv 0.

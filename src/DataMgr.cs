@@ -1,14 +1,4 @@
 using Newtonsoft.Json;
-public interface IDataMemory
-{
-    void Set<T>(string key, T value);
-
-    T Get<T>(string key);
-
-    void Clear(string key);
-
-    void ClearAll();
-}
 /// <summary>
 /// Sends strings, ints and floats straight to PlayerPrefsMemory and stores every other type as JSON
 /// text.

@@ -83,7 +83,7 @@ public class DefenderCell : PoolBase
         if (GoldMgr.Instance.coin >= cost)
         {
             
-            GoldMgr.Instance.ChangeCoin(cost.GetUnm());
+            GoldMgr.Instance.ChangeCoin(cost.GetOpposite());
             // Lv 0 marks the cell unlocked and empty. InitData then hides the button and swaps the
             // sprite.
             data = data.GetNewLvData(0);

@@ -102,7 +102,7 @@ public class StoreCell : PoolBase
             case 2:
                 if (NormalSingleton<GoldMgr>.Instance.coin >= cost)
                 {
-                    NormalSingleton<GoldMgr>.Instance.ChangeCoin(cost.GetUnm());
+                    NormalSingleton<GoldMgr>.Instance.ChangeCoin(cost.GetOpposite());
                     // The new creature always goes into the first empty slot.
                     NormalSingleton<CellMgr>.Instance.ChangeCell(new DataCell(index[0],data.lv));
                     NormalSingleton<CellMgr>.Instance.ChangeDefenderRecord(data.lv);

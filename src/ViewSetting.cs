@@ -212,10 +212,10 @@ public class ViewSetting : ViewBase
         switch (dropdown.value)
         {
             case 0:
-                NormalSingleton<GoldMgr>.Instance.ChangeCoin(NormalSingleton<GoldMgr>.Instance.coin.GetUnm());
+                NormalSingleton<GoldMgr>.Instance.ChangeCoin(NormalSingleton<GoldMgr>.Instance.coin.GetOpposite());
                 break;
             case 1:
-                NormalSingleton<GoldMgr>.Instance.ChangeGem(NormalSingleton<GoldMgr>.Instance.gem.GetUnm());
+                NormalSingleton<GoldMgr>.Instance.ChangeGem(NormalSingleton<GoldMgr>.Instance.gem.GetOpposite());
                 break;
         }
     }
