@@ -17,7 +17,8 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
-        public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
+        /// <summary>Collections compare by reference; only == treats a destroyed object as null.</summary>
+        public override bool Equals(object o) => o == null ? destroyed : ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
