@@ -113,6 +113,10 @@ public class AdMgr
                     CellMgr.Instance.ChangeCell(newCell);
                 }
                 break;
+            // 结算奖励
+            case "result":
+                EventCenter.Broadcast(EventType.Ad_Result);
+                break;
             // 幸运红包
             case "lucky":
                 EventCenter.Broadcast(EventType.Ad_Lucky);

@@ -34,6 +34,7 @@ public class DailyMgr : NormalSingleton<DailyMgr>
         Coin_outline = new Num(0);
         timeStamp_lastLoginDay=NormalSingleton<DataMgr>.Instance.Get<int>("timeStamp_lastLoginDay");
         timeStamp_lastExit= NormalSingleton<DataMgr>.Instance.Get<int>("timeStamp_lastExit");
+        Count_redAd_sum = NormalSingleton<DataMgr>.Instance.Get<int>("Count_redAd_sum");
 
         // The reset runs only when the saved login day is earlier than today. Later calls on the
         // same day take the else branch and reload the saved values instead of zeroing them.

@@ -11,8 +11,8 @@ public class ScrollViewController : MonoBehaviour
     private float itemHeight;
 
     /// <summary>
-    /// Lays count copies of item one itemHeight apart (dropping those of the last Init) and calls
-    /// onInit with each index and copy.
+    /// Lays count copies of item one itemHeight apart, named by their index (dropping those of the
+    /// last Init), and calls onInit with each index and copy.
     /// </summary>
     public void Init(GameObject item, int count, float itemHeight, Action<int, GameObject> onInit)
     {
@@ -32,6 +32,7 @@ public class ScrollViewController : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             GameObject go = Instantiate(item, content);
+            go.name = i.ToString();
             go.transform.localPosition = new Vector3(0, -itemHeight * (i + 0.5f));
             onInit(i, go);
         }

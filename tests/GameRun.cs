@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -23,6 +24,17 @@ public class GameRun
         data["isF"] = 1;
         File.WriteAllText(Path.Combine(run.Dir, "PlayerPrefs.json"), data.ToString());
         return run;
+    }
+
+    /// <summary>A saved Num, as DataMgr keeps it.</summary>
+    public static string Saved(long n) => JsonConvert.SerializeObject(new Num(n.ToString(), true));
+
+    /// <summary>A saved board: the given levels from cell 0, the rest of cells 0-4 empty, 5-11 locked.</summary>
+    public static string Board(params int[] levels)
+    {
+        DataCell[] cells = new DataCell[12];
+        for (int i = 0; i < 12; i++) cells[i] = new DataCell(i, i < levels.Length ? levels[i] : i < 5 ? 0 : -1);
+        return JsonConvert.SerializeObject(cells);
     }
 
     public string Play(params string[] commands)
@@ -47,12 +59,23 @@ public class GameRun
 
     public JObject Prefs => JObject.Parse(File.ReadAllText(Path.Combine(Dir, "PlayerPrefs.json")));
 
-    /// <summary>The text shown at the end of a path in the last screen command of the output.</summary>
-    public string Shown(string path)
+    /// <summary>The text shown at the end of a path in the n-th screen command of the output (-1: the last).</summary>
+    public string Shown(string path, int n = -1)
     {
-        string screen = Output.Substring(Output.LastIndexOf("== screen ==", StringComparison.Ordinal));
+        string[] screens = Output.Split("== screen ==");
+        string screen = screens[n < 0 ? screens.Length + n : n + 1];
+        screen = screen.Substring(0, screen.IndexOf("== end ==", StringComparison.Ordinal));
         foreach (string line in screen.Split('\n'))
             if (line.Contains("/" + path + ": ")) return line.Substring(line.IndexOf(": ", StringComparison.Ordinal) + 2).Trim();
         return null;
+    }
+
+    /// <summary>Whether the n-th screen (-1: the last) shows a node whose path ends so.</summary>
+    public bool Shows(string path, int n = -1)
+    {
+        string[] screens = Output.Split("== screen ==");
+        string screen = screens[n < 0 ? screens.Length + n : n + 1];
+        screen = screen.Substring(0, screen.IndexOf("== end ==", StringComparison.Ordinal));
+        return screen.Contains("/" + path + ":") || screen.Contains("/" + path + " [");
     }
 }
