@@ -64,7 +64,7 @@ public class ScreenJobTests
     {
         object prefs = new { timeStamp_lastExit = Tool.GetCurTime() - 7200, list_cell = GameRun.Board(10, 9), maxLv = 10 };
         GameRun run = GameRun.Returning(prefs);
-        run.Play("wait 0.1", "wait 1.2", "screen", "click btn_outline", "screen", "click btn_ad", "screen", "click node/btn_claim", "screen");
+        run.Play("wait 2.5", "screen", "click btn_outline", "screen", "click btn_ad", "screen", "click node/btn_claim", "screen");
         Assert.True(run.Shows("btn_outline", 0));
         string doubled = run.Shown("node/text_award", 2).Substring(3);
         Assert.InRange(Value(doubled) / Value(run.Shown("text_award", 1)), 1.99, 2.01);
