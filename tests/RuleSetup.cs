@@ -18,8 +18,19 @@ public static class RuleSetup
         if (!loaded)
         {
             ConfigDataMgr.Instance.Init();
+            new InitCustomAttributes().Init();
             loaded = true;
         }
         DataMgr.Instance.ClearAll();
+    }
+
+    /// <summary>Fresh saved data with the given board and keys, then the managers start as LaunchGame starts them.</summary>
+    public static void Start(int maxLv = 1, params int[] board)
+    {
+        Fresh();
+        DataMgr.Instance.Set("isF", 1);
+        DataMgr.Instance.Set("maxLv", maxLv);
+        DataMgr.Instance.Set("list_cell", GameRun.Board(board));
+        UserMgr.Instance.Init();
     }
 }
