@@ -72,4 +72,21 @@ public class BattleRuleTests
         Assert.Equal(2, GameMgr.Instance.ResultType);
         Assert.Equal(2, UserMgr.Instance.playerLv);
     }
+
+    [Fact]
+    public void ResultAdPaysTheBossAwardThreeTimes()
+    {
+        RuleSetup.Start();
+        ConfigDataMgr c = ConfigDataMgr.Instance;
+        Cfg_lv_bo last = c.dic_lv_bo["1/" + c.dic_lv_bo["1/1"].boC];
+        MonsterGenerator generator = MonsterGenerator.Instance;
+        EventCenter.Broadcast<Cfg_monster, Monster>(EventType.Game_MonsterDie, c.dic_monster[last.m_2], null);
+        GameMgr.Instance.SetResultType(2);
+        ViewResult view = (ViewResult)UIMgr.Instance.Show(Paths.VIEW_Result);
+        view.Enable();
+        Num before = GoldMgr.Instance.coin;
+        int award = int.Parse(view.GetComponent<UIUtil>().Get("node_Boss/node_title/text_award").Text.text);
+        AdMgr.ShowRewardAd("result");
+        Assert.Equal((before + new Num(award * 3)).value, GoldMgr.Instance.coin.value);
+    }
 }
