@@ -285,12 +285,7 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween
-        {
-            t.autoKill = autoKillOnCompletion;
-            if (!autoKillOnCompletion) TweenRunner.Keep(t);
-            return t;
-        }
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 
         /// <summary>Calls back with the index of each waypoint the path reaches.</summary>
