@@ -62,10 +62,7 @@ public class GameRun
     /// <summary>The text shown at the end of a path in the n-th screen command of the output (-1: the last).</summary>
     public string Shown(string path, int n = -1)
     {
-        string[] screens = Output.Split("== screen ==");
-        string screen = screens[n < 0 ? screens.Length + n : n + 1];
-        screen = screen.Substring(0, screen.IndexOf("== end ==", StringComparison.Ordinal));
-        foreach (string line in screen.Split('\n'))
+        foreach (string line in Screen(n).Split('\n'))
             if (line.Contains("/" + path + ": ")) return line.Substring(line.IndexOf(": ", StringComparison.Ordinal) + 2).Trim();
         return null;
     }
@@ -73,9 +70,15 @@ public class GameRun
     /// <summary>Whether the n-th screen (-1: the last) shows a node whose path ends so.</summary>
     public bool Shows(string path, int n = -1)
     {
+        string screen = Screen(n);
+        return screen.Contains("/" + path + ":") || screen.Contains("/" + path + " [");
+    }
+
+    /// <summary>The lines of the n-th screen command's output (-1: the last).</summary>
+    string Screen(int n)
+    {
         string[] screens = Output.Split("== screen ==");
         string screen = screens[n < 0 ? screens.Length + n : n + 1];
-        screen = screen.Substring(0, screen.IndexOf("== end ==", StringComparison.Ordinal));
-        return screen.Contains("/" + path + ":") || screen.Contains("/" + path + " [");
+        return screen.Substring(0, screen.IndexOf("== end ==", StringComparison.Ordinal));
     }
 }

@@ -106,8 +106,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(0, this);
         }
-
-        public int GetSiblingIndex() => Siblings == null ? 0 : Siblings.IndexOf(this);
     }
 
     public class RectTransform : Transform

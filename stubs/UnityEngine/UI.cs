@@ -140,7 +140,6 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
-                onValueChanged.InvokePersistent(gameObject);
                 onValueChanged.Invoke(value);
             }
         }
