@@ -35,7 +35,7 @@ public class UIMgr : NormalSingleton<UIMgr>
 
     /// <summary>
     /// Returns an open view as it is; otherwise sets it up once (InitUI, InitBtn, RegisterEvent,
-    /// Init), pushes it and shows it. With isHideLast every open view is hidden first.
+    /// Init), pushes it and shows it. With isHideLast the view on top of the stack is hidden first.
     /// </summary>
     public ViewBase Show(string path, bool isHideLast = false)
     {
@@ -45,12 +45,9 @@ public class UIMgr : NormalSingleton<UIMgr>
             CurView = view;
             return view;
         }
-        if (isHideLast)
+        if (isHideLast && stack.Count > 0)
         {
-            foreach (ViewBase open in stack)
-            {
-                open.Hide();
-            }
+            stack[stack.Count - 1].Hide();
         }
         if (view == null)
         {
@@ -74,7 +71,7 @@ public class UIMgr : NormalSingleton<UIMgr>
     }
 
     /// <summary>
-    /// Hides and pops the top view, and shows the new top again if it was hidden.
+    /// Hides and pops the top view, and shows the new top through its Show() so that it refreshes.
     /// </summary>
     public void Back()
     {
@@ -89,10 +86,7 @@ public class UIMgr : NormalSingleton<UIMgr>
         {
             ViewBase last = stack[stack.Count - 1];
             CurView = last;
-            if (!last.gameObject.activeSelf)
-            {
-                last.Show();
-            }
+            last.Show();
         }
     }
 

@@ -30,23 +30,25 @@ public class ScreenJobTests
     }
 
     [Fact]
-    public void TasksShowProgressAndClaimingPaysThroughTheRewardView()
+    public void TasksShowProgressAndClaimingPaysOnceThroughTheRewardView()
     {
         GameRun run = GameRun.Returning();
-        run.Play("wait 1.5", "click btn_task", "screen", "click " + ROW + "0/img_btn", "screen", "click node/btn_claim", "click btn_close", "click btn_task", "screen");
+        run.Play("wait 1.5", "click btn_task", "screen", "click " + ROW + "0/img_btn", "screen", "click node/btn_claim", "screen", "click " + ROW + "0/img_btn", "screen");
         Assert.Equal("领取", run.Shown(ROW + "0/img_btn/text_btn", 0));
         Assert.Equal("0/10", run.Shown(ROW + "1/text_bar", 0));
         Assert.Equal("进行中", run.Shown(ROW + "1/img_btn/text_btn", 0));
         Assert.True(run.Shows("btn_task/img_red/text", 0));
         string award = run.Shown(ROW + "0/text_awrad", 0);
         Assert.Equal("金币X" + award, run.Shown("node/text_award", 1));
-        Assert.Equal(award, run.Shown("text_coin"));
-        Assert.Equal("已领取", run.Shown(ROW + "0/text_btn1"));
-        Assert.False(run.Shows("btn_task/img_red/text"));
+        Assert.Equal(award, run.Shown("text_coin", 2));
+        Assert.Equal("已领取", run.Shown(ROW + "0/text_btn1", 2));
+        Assert.False(run.Shows("btn_task/img_red/text", 2));
+        Assert.False(run.Shows("node/btn_claim", 3));
+        Assert.Equal(award, run.Shown("text_coin", 3));
     }
 
     [Fact]
-    public void LuckyWheelSpinsPaysAndStopsAfterFiveADay()
+    public void LuckyWheelSpinsPaysAndStopsAfterFiveADayWhileTheBattleGoesOn()
     {
         GameRun run = GameRun.Returning(new { Count_lucky = 4, timeStamp_lastLoginDay = Tool.GetCurDayTime() });
         run.Play("wait 1.5", "click btn_lucky", "screen", "click btn_play", "wait 1", "screen", "wait 2.5", "screen", "click node/btn_claim", "screen", "click btn_play", "click btn_close", "screen");
@@ -57,6 +59,10 @@ public class ScreenJobTests
         Assert.Equal(prize.Substring(3), run.Shown(prize.StartsWith("金币") ? "text_coin" : "text_gem"));
         Assert.Equal("今日次数已用尽", run.Shown("text_count", 3));
         Assert.Equal("今日次数已用尽", run.Shown("tip/text_tip"));
+
+        GameRun battle = GameRun.Returning(new { list_cell = GameRun.Board(10, 10, 10), maxLv = 10 });
+        battle.Play("wait 1.5", "click btn_lucky", "click btn_play", "wait 3.5", "click node/btn_claim", "click btn_close", "wait 30", "screen");
+        Assert.Equal("3/3", battle.Shown("text_xiaobo"));
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class StartJobTests
     {
         RuleSetup.Fresh();
         GameRun run = new GameRun();
-        run.Play("wait 0.5", "screen", "wait 1", "screen");
+        run.Play("wait 0.5", "screen", "click btn_agree", "wait 1", "screen");
         Assert.Equal("载入中50%", run.Shown("bar/text_bar", 0));
         Assert.Equal("2.14B", run.Shown("text_coin"));
         Assert.Equal("0", run.Shown("text_gem"));
