@@ -12,7 +12,7 @@ public class AnimGem : MonoBehaviour
         Vector3 localPos = transform.localPosition;
         transform.localScale = Vector3.zero;
         seq = DOTween.Sequence();
-        seq.Append(transform.DOScale(Vector3.one, 0.4f)).SetEase(Ease.OutBack);
+        seq.Append(transform.DOScale(Vector3.one, 0.4f).SetEase(Ease.OutBack));
         // Each index delays flight by 0.05 s, so index 2 starts moving at 1.3 s.
         seq.AppendInterval(0.8f + (0.05f * index));
         seq.Append(transform.DOLocalMove(temp_endPos, 0.6f));

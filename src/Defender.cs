@@ -108,9 +108,8 @@ public class Defender : PoolBase
                     minSortLayer = monster.index;
                 }
             }
-            return tList[i];
         }
-        return null;
+        return monster;
     }
 
     private void Update()

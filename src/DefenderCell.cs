@@ -84,11 +84,11 @@ public class DefenderCell : PoolBase
         {
             
             GoldMgr.Instance.ChangeCoin(cost.GetOpposite());
-            // Lv 0 marks the cell unlocked and empty. InitData then hides the button and swaps the
-            // sprite.
+            // Lv 0 marks the cell unlocked and empty. RefreshShow then hides the button and swaps the
+            // sprite; the cell's ChangeCell listener stays the one InitData registered.
             data = data.GetNewLvData(0);
             CellMgr.Instance.ChangeCell(data, false);
-            InitData(data);
+            RefreshShow();
 
         }
         else

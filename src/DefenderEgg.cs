@@ -11,7 +11,9 @@ public class DefenderEgg : PoolBase
     {
         isopen = false;
         this.data = data;
-        // The egg opens itself after 3 s if nobody taps it.
+        // The egg opens itself after 3 s if nobody taps it. A reused egg first drops the timers left
+        // from its last cell.
+        CancelInvoke();
         Invoke("onClick",3);
         dragonNode.localPosition = new Vector3(0,90f);
         dragonNode.DOLocalMoveY(0, 0.3f);

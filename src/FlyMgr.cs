@@ -236,6 +236,9 @@ public class FlyMgr : MonoSingleton<FlyMgr>
         {
             NormalSingleton<PoolMgr>.Instance.JoinPool(fly, this.transform);
         }
+        // The plane's sound stops with it, and a sound still waiting to start is dropped.
+        CancelInvoke("PlayFlyAudio");
+        StopFlyAudio();
 
         NormalSingleton<UIMgr>.Instance.Show("Prefab/View/Normal/ViewFly", false);
     }

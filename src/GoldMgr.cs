@@ -100,7 +100,7 @@ public class GoldMgr : NormalSingleton<GoldMgr>
         {
             this.gold += num;
         }
-        else if (this.gold + num > 0)
+        else if (this.gold + num >= 0)
         {
             this.gold += num;
         }
@@ -124,10 +124,9 @@ public class GoldMgr : NormalSingleton<GoldMgr>
         {
             reward = customRed;
         }
-            
-        // Once the red-ad count reaches the table length, the reward is fixed at 1. Below that,
-        // the count picks the table row.
-        if (DailyMgr.Instance.Count_redAd_sum >= ConfigDataMgr.Instance.list_hongba.Count)
+        // Without a custom value, once the red-ad count reaches the table length the reward is fixed
+        // at 1. Below that, the count picks the table row.
+        else if (DailyMgr.Instance.Count_redAd_sum >= ConfigDataMgr.Instance.list_hongba.Count)
         {
             reward = 1;
         }

@@ -135,7 +135,7 @@ public class RewardAnim : MonoBehaviour
         node_Cha.transform.localPosition = AnimNodeList_gem[index].localPosition;
         node_Cha.transform.localScale = Vector3.one;
         // The gem copies the template node's rotation as well as its position.
-        node_Cha.transform.localRotation = AnimNodeList_gem[index].rotation;
+        node_Cha.transform.localRotation = AnimNodeList_gem[index].localRotation;
         // As with coins, only the last gem hides the gem parent when it finishes.
         if (index == AnimNodeList_gem.Length - 1)
         {

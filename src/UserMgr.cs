@@ -57,7 +57,7 @@ public class UserMgr : NormalSingleton<UserMgr>
     /// <param name="state"></param>
     public void SetVisitor(int state)
     {
-        IsVisitor = true;
+        IsVisitor = state == 1;
         DataMgr.Instance.Set("isV", state);
     }
 

@@ -18,6 +18,7 @@ public class ViewAward : ViewBase
     GameObject node_red2;
     GameObject node_tip;
     int reward;
+    Vector3 pos_yue;
     Tweener t1, t2;
     public override void Init()
     {
@@ -56,6 +57,7 @@ public class ViewAward : ViewBase
         node_red2 = Get("node_2").Go;
         text_tipad = Get("node_1/text_ad").Text;
         text_yue = Get("node_2/text_yue").Text;
+        pos_yue = text_yue.transform.localPosition;
         text_yuan = Get("node_2/text_yuan").Text;
         text_tip3 = Get("node_2/text_tip3").Text;
         node_tip = Get("node_tip_tix").Go;
@@ -78,12 +80,16 @@ public class ViewAward : ViewBase
 
     /// <summary>
     /// Type 0 shows the unopened prize, 1 shows only the balance, and 2 grants 50 and shows it. Any
-    /// other value leaves the panels as they were. AwardViewType is reset to 0 at the end, so the
-    /// next opening shows the unopened prize unless a caller sets it again.
+    /// other value leaves the panels as they were. The amount, tip and balance lines are put back
+    /// first, as type 1 moved them. AwardViewType is reset to 0 at the end, so the next opening
+    /// shows the unopened prize unless a caller sets it again.
     /// </summary>
     public void RefreshShow(int type)
     {
         text_tipad.gameObject.SetActive(NormalSingleton<DailyMgr>.Instance.Count_redAd_sum > 0);
+        text_yuan.gameObject.SetActive(true);
+        text_tip3.gameObject.SetActive(true);
+        text_yue.transform.localPosition = pos_yue;
         // Gold is kept in hundredths, so a gold of 150 shows as 1.5.
         text_yue.text = string.Format("余额:{0}{1}", NormalSingleton<GoldMgr>.Instance.gold / 100f, CharSP.char_yuan);
         switch (type)

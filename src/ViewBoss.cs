@@ -9,7 +9,7 @@ public class ViewBoss : ViewBase
     Transform node_red;
     Sequence seq;
     /// <summary>
-    /// Warning screen that plays the danger sound, flashes img_red without end and closes itself
+    /// Warning screen that plays the danger sound, flashes img_red while it is open and closes itself
     /// after 3 seconds. Alpha is reset because the last closing faded it to 0.
     /// </summary>
     public override void Enable()
@@ -27,6 +27,8 @@ public class ViewBoss : ViewBase
         // fade running at timeScale 0.
         transform.GetComponent<CanvasGroup>().DOFade(0, 0.5f).OnComplete(() =>
         {
+            // The endless flash stops with the view; Enable starts it again.
+            Get("img_red").Img.DOKill();
             // 触发刷怪
             EventCenter.Broadcast(EventType.Game_ReSpawnMonster, 1);
             // 关闭页面

@@ -150,7 +150,7 @@ public class ViewConfirmAward : ViewBase
         OnClose();
     }
     /// <summary>
-    /// Type 0 pays coins. Every other type, including 2, pays only gems here.
+    /// Pays the base amount as ClickClaim does: type 0 coins, 1 gems and 2 both.
     /// </summary>
     void ClickClose()
     {
@@ -159,8 +159,15 @@ public class ViewConfirmAward : ViewBase
             NormalSingleton<GoldMgr>.Instance.ChangeCoin(coin);
             NormalSingleton<UIMgr>.Instance.ShowAnimCoin();
         }
+        else if (type == 1)
+        {
+            NormalSingleton<GoldMgr>.Instance.ChangeGem(gem);
+            NormalSingleton<UIMgr>.Instance.ShowAnimGem();
+        }
         else
         {
+            NormalSingleton<GoldMgr>.Instance.ChangeCoin(coin);
+            NormalSingleton<UIMgr>.Instance.ShowAnimCoin();
             NormalSingleton<GoldMgr>.Instance.ChangeGem(gem);
             NormalSingleton<UIMgr>.Instance.ShowAnimGem();
         }
@@ -197,7 +204,6 @@ public class ViewConfirmAward : ViewBase
             NormalSingleton<GoldMgr>.Instance.ChangeGem(gem*2);
             NormalSingleton<UIMgr>.Instance.ShowAnimGem();
         }
-        OnClose();
     }
 
     void ClickClaim()

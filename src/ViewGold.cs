@@ -190,6 +190,8 @@ public class ViewGold : ViewBase
             }
         }
         // 单选事件
+        // Enable runs this on every opening, so the listeners from the last opening go first.
+        foreach (Toggle toggle in toggles) toggle.onValueChanged.RemoveAllListeners();
         toggle0.onValueChanged.AddListener((bool value) => ClickToggle(toggle0, value));
         toggle1.onValueChanged.AddListener((bool value) => ClickToggle(toggle1, value));
         toggle2.onValueChanged.AddListener((bool value) => ClickToggle(toggle2, value));

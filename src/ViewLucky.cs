@@ -92,6 +92,7 @@ public class ViewLucky : ViewBase
 
     public void ClickPlay()
     {
+        if (isRunning) return;
         if (count > 0)
         {
             AdMgr.ShowRewardAd("lucky");

@@ -14,7 +14,7 @@ public class ViewStore : ViewBase
     void initList()
     {
         GameObject go = NormalSingleton<PoolMgr>.Instance.OutPool("StoreCell", content);
-        scrollView.Init(go, 60, 190, initCell);
+        scrollView.Init(go, NormalSingleton<ConfigDataMgr>.Instance.list_defender.Count, 190, initCell);
         NormalSingleton<PoolMgr>.Instance.JoinPool(go, scrollView.transform);
 
         if (NormalSingleton<CellMgr>.Instance.maxLv >= 5)

@@ -51,13 +51,15 @@ public class BoardJobTests
     {
         RuleSetup.Fresh();
         int price = ConfigDataMgr.Instance.list_unlockCell[5].cost;
-        GameRun run = GameRun.Returning(new { coin = GameRun.Saved(price + 7) });
-        run.Play("wait 1.5", "click " + Cell(5) + "/btn_unlock", "click " + Cell(6) + "/btn_unlock", "screen", "click btn_fastBuy");
-        Assert.Equal("7", run.Shown("text_coin"));
-        Assert.False(run.Shows(Cell(5) + "/btn_unlock"));
-        Assert.True(run.Shows(Cell(6) + "/btn_unlock"));
-        Assert.Equal("金币不足", run.Shown("tip/text_tip"));
-        Assert.Contains("{\"Index\":5,\"Lv\":0}", run.Prefs["list_cell"].ToString());
+        GameRun run = GameRun.Returning(new { coin = GameRun.Saved(price + 7), list_cell = GameRun.Board(1, 1, 1, 1, 1) });
+        run.Play("wait 1.5", "click " + Cell(5) + "/btn_unlock", "click " + Cell(6) + "/btn_unlock", "screen", "click btn_fastBuy", "wait 30.5", "screen");
+        Assert.Equal("7", run.Shown("text_coin", 0));
+        Assert.False(run.Shows(Cell(5) + "/btn_unlock", 0));
+        Assert.True(run.Shows(Cell(6) + "/btn_unlock", 0));
+        Assert.Equal("金币不足", run.Shown("tip/text_tip", 0));
+        Assert.DoesNotContain("{\"Index\":5,\"Lv\":-1}", run.Prefs["list_cell"].ToString());
+        // The supply egg falls on the opened cell, the only empty one, once.
+        Assert.Single(run.Output.Split("== screen ==")[2].Split('\n'), l => l.EndsWith(Cell(5) + "/DefenderEgg(Clone) [button]"));
     }
 
     [Fact]

@@ -32,11 +32,16 @@ public class CashTests
         Assert.False(code.gameObject.activeSelf);
         Assert.False(gold.gameObject.activeSelf);
 
+        MonoSingleton<GameMgr>.Instance.AwardViewType = 1;
         ViewBase award = UIMgr.Instance.Show(Paths.VIEW_AWARD);
+        Assert.False(Node(award, "node_2/text_yuan").Go.activeSelf);
+        Node(award, "node_2/btn_close").Btn.onClick.Invoke();
+        UIMgr.Instance.Show(Paths.VIEW_AWARD);
         Assert.True(Node(award, "node_1").Go.activeSelf);
         Assert.False(Node(award, "node_2").Go.activeSelf);
         Node(award, "node_1/btn_open").Btn.onClick.Invoke();
         Assert.True(Node(award, "node_2").Go.activeSelf);
+        Assert.True(Node(award, "node_2/text_yuan").Go.activeSelf);
         Assert.Equal(1, DailyMgr.Instance.Count_redAd_sum);
         Assert.True(GoldMgr.Instance.gold > 150);
         Node(award, "node_2/btn_close").Btn.onClick.Invoke();
@@ -58,5 +63,7 @@ public class CashTests
 
         for (int i = 1; i < ConfigDataMgr.Instance.list_hongba.Count; i++) DailyMgr.Instance.ChangeRedAdCount();
         Assert.Equal(1, GoldMgr.Instance.GetRewardByRedadCount());
+        GoldMgr.Instance.customRed = 30;
+        Assert.Equal(30, GoldMgr.Instance.GetRewardByRedadCount());
     }
 }

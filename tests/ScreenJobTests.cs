@@ -51,7 +51,7 @@ public class ScreenJobTests
     public void LuckyWheelSpinsPaysAndStopsAfterFiveADayWhileTheBattleGoesOn()
     {
         GameRun run = GameRun.Returning(new { Count_lucky = 4, timeStamp_lastLoginDay = Tool.GetCurDayTime() });
-        run.Play("wait 1.5", "click btn_lucky", "screen", "click btn_play", "wait 1", "screen", "wait 2.5", "screen", "click node/btn_claim", "screen", "click btn_play", "click btn_close", "screen");
+        run.Play("wait 1.5", "click btn_lucky", "screen", "click btn_play", "wait 1", "click btn_play", "screen", "wait 2.5", "screen", "click node/btn_claim", "screen", "click btn_play", "click btn_close", "screen");
         Assert.Equal("剩余次数1/5", run.Shown("text_count", 0));
         Assert.False(run.Shows("node/btn_claim", 1));
         string prize = run.Shown("node/text_award", 2);
@@ -59,6 +59,8 @@ public class ScreenJobTests
         Assert.Equal(prize.Substring(3), run.Shown(prize.StartsWith("金币") ? "text_coin" : "text_gem"));
         Assert.Equal("今日次数已用尽", run.Shown("text_count", 3));
         Assert.Equal("今日次数已用尽", run.Shown("tip/text_tip"));
+        // The tap while the wheel turns plays no second ad.
+        Assert.Contains("\"4\":[1,", run.Prefs["Dic_task_state"].ToString());
 
         GameRun battle = GameRun.Returning(new { list_cell = GameRun.Board(10, 10, 10), maxLv = 10 });
         battle.Play("wait 1.5", "click btn_lucky", "click btn_play", "wait 3.5", "click node/btn_claim", "click btn_close", "wait 30", "screen");

@@ -81,6 +81,8 @@ public class ScreenRuleTests
         Assert.Equal(2750, GoldMgr.Instance.gold);
         GoldMgr.Instance.ChangeGold(50);
         Assert.Equal(10, DailyMgr.Instance.Count_redAd);
+        GoldMgr.Instance.ChangeGold(-2800);
+        Assert.Equal(0, GoldMgr.Instance.gold);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for Unity's MonoBehaviour: messages found by name (Awake, Start, Update, OnDestroy,
-// OnApplicationPause), Invoke, InvokeRepeating and coroutines, all on game time.
+// OnApplicationPause), Invoke, InvokeRepeating, CancelInvoke and coroutines, all on game time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +14,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Scene.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.AddInvoke(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Scene.CancelInvokes(this, null);
+        public void CancelInvoke(string methodName) => Scene.CancelInvokes(this, methodName);
 
         public Coroutine StartCoroutine(string methodName)
         {

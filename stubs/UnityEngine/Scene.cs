@@ -98,6 +98,12 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + time, repeat = repeat });
         }
 
+        /// <summary>Drops the owner's pending invokes of the method, or all of them when it is null.</summary>
+        internal static void CancelInvokes(MonoBehaviour owner, string method)
+        {
+            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+        }
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             Coroutine co = new Coroutine { owner = owner, methodName = methodName };
