@@ -112,8 +112,6 @@ public class ViewAward : ViewBase
                 node_red1.SetActive(false);
                 node_red2.SetActive(true);
                 node_red2.transform.localScale = Vector3.one;
-                text_yuan.gameObject.SetActive(true);
-                text_tip3.gameObject.SetActive(true);
                 NormalSingleton<GoldMgr>.Instance.ChangeGold(50);
                 text_yuan.text = string.Format("0.5{1}", reward / 100f, CharSP.char_yuan);
                 text_yue.text = string.Format("余额:{0}{1}", NormalSingleton<GoldMgr>.Instance.gold / 100f, CharSP.char_yuan);

@@ -150,28 +150,11 @@ public class ViewConfirmAward : ViewBase
         OnClose();
     }
     /// <summary>
-    /// Pays the base amount as ClickClaim does: type 0 coins, 1 gems and 2 both.
+    /// Pays the base amount and closes, as the claim button does: type 0 coins, 1 gems and 2 both.
     /// </summary>
     void ClickClose()
     {
-        if (type == 0)
-        {
-            NormalSingleton<GoldMgr>.Instance.ChangeCoin(coin);
-            NormalSingleton<UIMgr>.Instance.ShowAnimCoin();
-        }
-        else if (type == 1)
-        {
-            NormalSingleton<GoldMgr>.Instance.ChangeGem(gem);
-            NormalSingleton<UIMgr>.Instance.ShowAnimGem();
-        }
-        else
-        {
-            NormalSingleton<GoldMgr>.Instance.ChangeCoin(coin);
-            NormalSingleton<UIMgr>.Instance.ShowAnimCoin();
-            NormalSingleton<GoldMgr>.Instance.ChangeGem(gem);
-            NormalSingleton<UIMgr>.Instance.ShowAnimGem();
-        }
-        OnClose();
+        ClickClaim();
     }
 
     public override void RegisterEvent()
