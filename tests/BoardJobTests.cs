@@ -59,7 +59,7 @@ public class BoardJobTests
         Assert.Equal("金币不足", run.Shown("tip/text_tip", 0));
         Assert.DoesNotContain("{\"Index\":5,\"Lv\":-1}", run.Prefs["list_cell"].ToString());
         // The supply egg falls on the opened cell, the only empty one, once.
-        Assert.Single(run.Output.Split("== screen ==")[2].Split('\n'), l => l.EndsWith(Cell(5) + "/DefenderEgg(Clone) [button]"));
+        Assert.Single(run.Lines(1), l => l.EndsWith(Cell(5) + "/DefenderEgg(Clone) [button]"));
     }
 
     [Fact]

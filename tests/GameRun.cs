@@ -62,7 +62,7 @@ public class GameRun
     /// <summary>The text shown at the end of a path in the n-th screen command of the output (-1: the last).</summary>
     public string Shown(string path, int n = -1)
     {
-        foreach (string line in Screen(n).Split('\n'))
+        foreach (string line in Lines(n))
             if (line.Contains("/" + path + ": ")) return line.Substring(line.IndexOf(": ", StringComparison.Ordinal) + 2).Trim();
         return null;
     }
@@ -75,6 +75,8 @@ public class GameRun
     }
 
     /// <summary>The lines of the n-th screen command's output (-1: the last).</summary>
+    public string[] Lines(int n = -1) => Screen(n).Split('\n');
+
     string Screen(int n)
     {
         string[] screens = Output.Split("== screen ==");

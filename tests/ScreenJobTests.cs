@@ -14,7 +14,7 @@ public class ScreenJobTests
         Cfg_defender lv5 = ConfigDataMgr.Instance.list_defender[4];
         GameRun run = GameRun.Returning(new { coin = GameRun.Saved(100000000), gem = GameRun.Saved(500), maxLv = 7 });
         run.Play("wait 1.5", "click btn_store", "screen", "click " + ROW + "4/img_btn", "screen");
-        Assert.Equal(60, run.Output.Split("== screen ==")[1].Split('\n').Count(l => l.Contains("/text_index: ")));
+        Assert.Equal(60, run.Lines(0).Count(l => l.Contains("/text_index: ")));
         Assert.Equal("未解锁", run.Shown(ROW + "7/img_btn/text_btn", 0));
         Assert.Equal("攻击力：？？？", run.Shown(ROW + "7/text_atk", 0));
         string[] shown = { null, "未解锁", new Num(lv5.cost, true).ToString(), null, "免费" };

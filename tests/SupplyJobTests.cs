@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>Jobs 9 and 10: supply eggs, the plane and the speed buff.</summary>
 public class SupplyJobTests
 {
-    static int Eggs(GameRun run, int screen) => run.Output.Split("== screen ==")[screen + 1].Split('\n').Count(l => l.EndsWith("DefenderEgg(Clone) [button]"));
+    static int Eggs(GameRun run, int screen) => run.Lines(screen).Count(l => l.EndsWith("DefenderEgg(Clone) [button]"));
 
     [Fact]
     public void EggsFallEveryThirtySecondsAndThePlaneSellsFourMore()
@@ -18,7 +18,7 @@ public class SupplyJobTests
         Assert.Equal(0, Eggs(run, 0));
         Assert.Equal(1, Eggs(run, 1));
         Assert.Equal(0, Eggs(run, 2));
-        string hatched = run.Output.Split("== screen ==")[3].Split('\n').Single(l => l.Contains("text_lv") && !l.Contains("cel_0/"));
+        string hatched = run.Lines(2).Single(l => l.Contains("text_lv") && !l.Contains("cel_0/"));
         Assert.Contains(hatched.Substring(hatched.LastIndexOf('.') + 1), new[] { fly.d_1.ToString(), fly.d_2.ToString() });
         Assert.True(run.Shows("FlyMgr/Fly(Clone)", 3));
         Assert.Equal("2", run.Shown("text_gem"));
