@@ -294,7 +294,7 @@ public class CellMgr : NormalSingleton<CellMgr>
         maxLv = NormalSingleton<DataMgr>.Instance.Get<int>("maxLv");
         // Clamps the stored value to 1 to 60, so a missing or zero value becomes 1.
         maxLv = maxLv < 1 ? 1 : maxLv;
-        maxLv = maxLv > 60 ? 60 : maxLv;
+        maxLv = maxLv > GameConst.MAX_DEFENDER ? GameConst.MAX_DEFENDER : maxLv;
     }
 
     /// <summary>

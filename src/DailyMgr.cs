@@ -84,7 +84,7 @@ public class DailyMgr : NormalSingleton<DailyMgr>
     {
         // This sets the count straight to 10 instead of adding to it. GameMgr.ShowRedAtTran stops
         // offering the reward once gold is at least 2800 and this count is 10 or more.
-        Count_redAd = 10;
+        Count_redAd = GameConst.MAX_REDAD_COUNT1;
         NormalSingleton<DataMgr>.Instance.Set<int>("Count_redAd", Count_redAd);
     }
 
@@ -93,7 +93,7 @@ public class DailyMgr : NormalSingleton<DailyMgr>
     {
         // A count of 5 hides the offer only when gold is at least 2900 (see
         // GameMgr.ShowRedAtTran). This can lower a count that was higher.
-        Count_redAd = 5;
+        Count_redAd = GameConst.MAX_REDAD_COUNT2;
         NormalSingleton<DataMgr>.Instance.Set<int>("Count_redAd", Count_redAd);
     }
     #endregion
@@ -256,7 +256,7 @@ public class DailyMgr : NormalSingleton<DailyMgr>
     {
         // Limited to 5 spins a day. Past that the count stays put and only a warning is logged,
         // but the red-dot event still fires.
-        if (Count_lucky < 5)
+        if (Count_lucky < GameConst.MAX_LUCKYCOUNT)
         {
             Count_lucky++;
             NormalSingleton<DataMgr>.Instance.Set<int>("Count_lucky", Count_lucky);

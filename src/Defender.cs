@@ -61,12 +61,12 @@ public class Defender : PoolBase
         // Prefab indices above 10 wrap onto 1..10: 23 gives d_3 and 20 gives d_10. Indices of 10
         // or less are used as they are.
         int indexForName = data.prefabIndex;
-        if (data.prefabIndex > 10)
+        if (data.prefabIndex > GameConst.MAX_DEFENDER_TYPE)
         {
-            indexForName = indexForName % 10;
+            indexForName = indexForName % GameConst.MAX_DEFENDER_TYPE;
             if (indexForName == 0)
             {
-                indexForName = 10;
+                indexForName = GameConst.MAX_DEFENDER_TYPE;
             }
             
         }

@@ -144,7 +144,7 @@ public class FlyMgr : MonoSingleton<FlyMgr>
     //广告看完后，继续掉4个块
     IEnumerator getSupply()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameConst.COUNT_EGG_FLY_AD; i++)
         {
             Cyclical_flyDrop_ad();
             yield return new WaitForSeconds(0.1f);

@@ -57,11 +57,11 @@ public class GameMgr : MonoSingleton<GameMgr>
         Debug.Log("变更buff时间");
         if (timeStamp_buff > Tool.GetCurTime())
         {
-            timeStamp_buff += 30;
+            timeStamp_buff += GameConst.TIME_BUFF;
         }
         else
         {
-            timeStamp_buff = Tool.GetCurTime() + 30;
+            timeStamp_buff = Tool.GetCurTime() + GameConst.TIME_BUFF;
         }
     }
     #endregion
@@ -115,12 +115,12 @@ public class GameMgr : MonoSingleton<GameMgr>
 
         // With gold of 2800–2899 the offer shows until 10 ads are watched today. With 2900 or more
         // it shows only until 5.
-        if (NormalSingleton<GoldMgr>.Instance.gold >= 2800 && NormalSingleton<DailyMgr>.Instance.Count_redAd >= 10)
+        if (NormalSingleton<GoldMgr>.Instance.gold >= 2800 && NormalSingleton<DailyMgr>.Instance.Count_redAd >= GameConst.MAX_REDAD_COUNT1)
         {
             return;
         }
 
-        if (NormalSingleton<GoldMgr>.Instance.gold >= 2900 && NormalSingleton<DailyMgr>.Instance.Count_redAd >= 5)
+        if (NormalSingleton<GoldMgr>.Instance.gold >= 2900 && NormalSingleton<DailyMgr>.Instance.Count_redAd >= GameConst.MAX_REDAD_COUNT2)
         {
             return;
         }

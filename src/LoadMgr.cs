@@ -28,10 +28,10 @@ public class LoadMgr : NormalSingleton<LoadMgr>
     {
         // Levels above 10 wrap into 1–10: 11 gives 1, 20 gives 10, 25 gives 5. Levels of 10 or
         // less pass through unchanged.
-        if (lv > 10)
+        if (lv > GameConst.MAX_DEFENDER_TYPE)
         {
-            lv %= 10;
-            lv = lv == 0 ? 10 : lv;
+            lv %= GameConst.MAX_DEFENDER_TYPE;
+            lv = lv == 0 ? GameConst.MAX_DEFENDER_TYPE : lv;
         }
         return _loader.LoadImage(("UI/Defender/" + lv));
     }

@@ -119,12 +119,12 @@ public class Monster : PoolBase
         string dragonNames = state == 0 ? "m_n_" : "m_f_";
         int indexForName = data.prefabIndex;
         // Uses the same 1..10 wrap of prefabIndex as Defender.
-        if (data.prefabIndex > 10)
+        if (data.prefabIndex > GameConst.MAX_MONSTER_TYPE)
         {
-            indexForName = indexForName % 10;
+            indexForName = indexForName % GameConst.MAX_MONSTER_TYPE;
             if (indexForName == 0)
             {
-                indexForName = 10;
+                indexForName = GameConst.MAX_MONSTER_TYPE;
             }
         }
         var obj = LoadMgr.Instance.LoadPrefab("Prefab/Dragon/Monster/" + dragonNames + indexForName, node_dragon);

@@ -14,11 +14,9 @@ public class ViewAngry : ViewBase
 
     public override void InitUI()
     {
-        // The 3-gem price is repeated in the sprite check and in ClickGem, so all three must
-        // change together.
-        Util.Get("btn_gem/text_cost").Text.text = 3.ToString();
+        Util.Get("btn_gem/text_cost").Text.text = GameConst.COST_BUFF.ToString();
         // The button sprite reflects affordability only at the moment InitUI runs.
-        Util.Get("btn_gem").Img.overrideSprite = NormalSingleton<GoldMgr>.Instance.gem >= 3 ? NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/yellow") : NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/gray");
+        Util.Get("btn_gem").Img.overrideSprite = NormalSingleton<GoldMgr>.Instance.gem >= GameConst.COST_BUFF ? NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/yellow") : NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/gray");
     }
 
     public override void InitBtn()
@@ -35,9 +33,9 @@ public class ViewAngry : ViewBase
     {
         // Gems are spent and the buff applied only when the balance covers the price. Otherwise a
         // tip is shown and the view stays open.
-        if (NormalSingleton<GoldMgr>.Instance.gem>=3)
+        if (NormalSingleton<GoldMgr>.Instance.gem>=GameConst.COST_BUFF)
         {
-            NormalSingleton<GoldMgr>.Instance.ChangeGem(-3);
+            NormalSingleton<GoldMgr>.Instance.ChangeGem(-GameConst.COST_BUFF);
             MonoSingleton<GameMgr>.Instance.ChangeBuffTime();
             Close();
         }

@@ -10,12 +10,11 @@ public class ViewFly : ViewBase
 {
     public override void InitUI()
     {
-        // The cost of 3 shown here must match the checks in InitUI and ClickGem.
-        Get("btn_gem/text_cost").Text.text = 3.ToString();
-        Get("text_desc").Text.text = string.Format("随机获得<color=#B40000><size=40>{0}</size></color>条龙", 4);
+        Get("btn_gem/text_cost").Text.text = GameConst.COST_FLY.ToString();
+        Get("text_desc").Text.text = string.Format("随机获得<color=#B40000><size=40>{0}</size></color>条龙", GameConst.COUNT_EGG_FLY_AD);
         // The button sprite is picked only when the UI is built, so it does not follow later gem
         // changes.
-        Get("btn_gem").Img.overrideSprite = NormalSingleton<GoldMgr>.Instance.gem >= 3 ? NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/yellow") : NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/gray");
+        Get("btn_gem").Img.overrideSprite = NormalSingleton<GoldMgr>.Instance.gem >= GameConst.COST_FLY ? NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/yellow") : NormalSingleton<LoadMgr>.Instance.LoadImage("UI/btn/gray");
     }
     public override void InitBtn()
     {
@@ -26,9 +25,9 @@ public class ViewFly : ViewBase
 
     void ClickGem()
     {
-        if (NormalSingleton<GoldMgr>.Instance.gem>=3)
+        if (NormalSingleton<GoldMgr>.Instance.gem>=GameConst.COST_FLY)
         {
-            NormalSingleton<GoldMgr>.Instance.ChangeGem(-3);
+            NormalSingleton<GoldMgr>.Instance.ChangeGem(-GameConst.COST_FLY);
             MonoSingleton<FlyMgr>.Instance.AdSupply();
             Close();
         }

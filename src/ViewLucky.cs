@@ -79,10 +79,10 @@ public class ViewLucky : ViewBase
 
     void RefreshShow()
     {
-        count = 5 - NormalSingleton<DailyMgr>.Instance.Count_lucky;
+        count = GameConst.MAX_LUCKYCOUNT - NormalSingleton<DailyMgr>.Instance.Count_lucky;
         if (count > 0)
         {
-            text_count.text = string.Format("剩余次数{0}/{1}", count, 5);
+            text_count.text = string.Format("剩余次数{0}/{1}", count, GameConst.MAX_LUCKYCOUNT);
         }
         else
         {

@@ -35,7 +35,7 @@ public class Zidan : PoolBase
         // The factor 600·dt/distance moves the projectile about 600 units per second whatever the
         // distance. Near the target the factor goes above 1, Lerp clamps it, and the projectile
         // lands exactly on the target.
-        transform.localPosition = Vector3.Lerp(transform.localPosition, monster.transform.localPosition, 1/Vector3.Distance(transform.localPosition, monster.transform.localPosition)*Time.deltaTime *600);
+        transform.localPosition = Vector3.Lerp(transform.localPosition, monster.transform.localPosition, 1/Vector3.Distance(transform.localPosition, monster.transform.localPosition)*Time.deltaTime *GameConst.SPD_WEAPON);
 
         // isArrived makes damage happen once per init. Clearing monster stops Update until the
         // next init.
