@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Job 8: waves, results, the boss and the level-up, and a lost wave.</summary>
+/// <summary>The battle: waves, results, the boss and the level-up, and a lost wave.</summary>
 public class BattleJobTests
 {
     static int At(string output, string text, int from = 0)

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 3 to 7: the guide, one-tap buying, unlocking, dragging and the new-best reward.</summary>
+/// <summary>Playing the board: the guide, one-tap buying, unlocking, dragging and the new-best reward.</summary>
 public class BoardJobTests
 {
     static string Cell(int i) => "cel_" + i + "/DefenderCell(Clone)";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19 and the red packet: the cash screens open and close when shown; the running total is kept.</summary>
+/// <summary>Cashing out and the red packet: the cash screens open and close when shown; the running total is kept.</summary>
 public class CashTests
 {
     static UINode Node(ViewBase view, string path) => view.GetComponent<UIUtil>().Get(path);

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 11 to 16 and 18: the store, tasks, the lucky wheel, offline earnings and settings.</summary>
+/// <summary>The home view's screens: the store, tasks, the lucky wheel, offline earnings and settings.</summary>
 public class ScreenJobTests
 {
     const string ROW = "Content/";

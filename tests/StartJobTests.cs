@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 17: loading, the agreement, and the saved game.</summary>
+/// <summary>Starting up: loading, the agreement, and the saved game.</summary>
 public class StartJobTests
 {
     const string CELL = "cellRoot/cel_";

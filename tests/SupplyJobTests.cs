@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: supply eggs, the plane and the speed buff.</summary>
+/// <summary>Supply: eggs, the plane and the speed buff.</summary>
 public class SupplyJobTests
 {
     static int Eggs(GameRun run, int screen) => run.Lines(screen).Count(l => l.EndsWith("DefenderEgg(Clone) [button]"));
