@@ -39,9 +39,6 @@ public class ConfigDataMgr : NormalSingleton<ConfigDataMgr>
         // 定义加载路径
         string path = Paths.CONFIG_FOLDER + str;
 
-        // 加载数据
-        UnityEngine.Object temp = Resources.Load(path);
-
         // 把数据TextAsset 转换为 文本
         string dataStr = (Resources.Load(path) as TextAsset).text;
 

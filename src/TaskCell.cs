@@ -105,7 +105,7 @@ public class TaskCell : PoolBase
         int count = NormalSingleton<DailyMgr>.Instance.GetTaskCountByIndex(data.index);
         // The text is capped at the target, so a count of 7 against 5 shows "5/5".
         text_bar.text = string.Format("{0}/{1}", (count > data.count ? data.count : count), data.count);
-        img_bar.fillAmount =(float) NormalSingleton<DailyMgr>.Instance.GetTaskCountByIndex(data.index) / (float)data.count;
+        img_bar.fillAmount =(float) NormalSingleton<DailyMgr>.Instance.GetTaskCountByIndex(data.index) / data.count;
     }
 
     private void RefreshState()
