@@ -79,7 +79,7 @@ public class BattleRuleTests
         RuleSetup.Start();
         ConfigDataMgr c = ConfigDataMgr.Instance;
         Cfg_lv_bo last = c.dic_lv_bo["1/" + c.dic_lv_bo["1/1"].boC];
-        MonsterGenerator generator = MonsterGenerator.Instance;
+        _ = MonsterGenerator.Instance; // made now, so it hears the boss die
         EventCenter.Broadcast<Cfg_monster, Monster>(EventType.Game_MonsterDie, c.dic_monster[last.m_2], null);
         GameMgr.Instance.SetResultType(2);
         ViewResult view = (ViewResult)UIMgr.Instance.Show(Paths.VIEW_Result);
